@@ -37,8 +37,9 @@ namespace Resto.Front.Api.AutoPackingOrder.Tests
 		[Theory]
 		[InlineData("Courier", EntityEventType.Added, ReadyToServe)]
 		[InlineData(null, EntityEventType.Added, Packed)]
-		[InlineData("Hall", EntityEventType.Updated, ReadyToServe)]
-		public void Order_IsPackedWhenAddedWithConfiguredOrNoType(string orderType, EntityEventType eventType, KitchenOrderItemProcessingStatus expected)
+		[InlineData("Hall", EntityEventType.Updated, Packed)]
+		[InlineData("Hall", EntityEventType.Removed, ReadyToServe)]
+		public void Order_IsPackedWhenAddedOrUpdatedWithConfiguredOrNoType(string orderType, EntityEventType eventType, KitchenOrderItemProcessingStatus expected)
 		{
 			var dish = Dish(ReadyToServe);
 

@@ -55,10 +55,9 @@ namespace Resto.Front.Api.AutoPackingOrder
 
 		private void OnKitchenOrderChanged(EntityChangedEventArgs<IKitchenOrder> apiArgs)
 		{
-			var isAdd = apiArgs.EventType == EntityEventType.Added;
-			// Only newly added kitchen orders are handled; later edits to an order never trigger
-			// packing again.
-			if (isAdd)
+			var isAddOrUpdate = apiArgs.EventType == EntityEventType.Added || apiArgs.EventType == EntityEventType.Updated;
+			// Added and updated kitchen orders are handled, so dishes made ready later are packed too.
+			if (isAddOrUpdate)
 				ChangeStatusIfNeed(apiArgs.Entity);
 		}
 

@@ -30,7 +30,7 @@ namespace Resto.Front.Api.AutoPackingOrder.Core
 			try
 			{
 				PluginContext.Log.Info($"Trying to deserialize config from {configPath}");
-				using (var fs = new System.IO.FileStream(configPath, System.IO.FileMode.Open))
+				using (var fs = new System.IO.FileStream(configPath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
 				{
 					config = (Config) serializer.Deserialize(fs);
 					// A file with no order types is treated like a corrupt one and replaced by

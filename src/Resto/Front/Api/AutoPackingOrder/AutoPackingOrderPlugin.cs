@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Disposables;
 using Resto.Front.Api.Attributes;
-using Resto.Front.Api.AutoPackingOrder;
 using Resto.Front.Api.AutoPackingOrder.Core;
 using Resto.Front.Api.AutoPackingOrder.Extensions;
 using Resto.Front.Api.Data.Common;

@@ -52,9 +52,9 @@ namespace Resto.Front.Api.AutoPackingOrder.Extensions
 				// A compound item may have no second component, so only it is null-checked.
 				if (compound.SecondaryComponent != null)
 				{
-					foreach (var primaryModifier in compound.SecondaryComponent.Modifiers.Where(filter))
+					foreach (var secondaryModifier in compound.SecondaryComponent.Modifiers.Where(filter))
 					{
-						yield return primaryModifier;
+						yield return secondaryModifier;
 					}
 				}
 			}
